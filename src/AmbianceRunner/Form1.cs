@@ -204,9 +204,7 @@ namespace AmbianceRunner
 
             this.AllTracks = GetTracks(SoundFolder + "AmbianceTracks.xml");
 
-            // The vacuum sound is the second mp3 by name in its folder, so that folder needs at
-            // least two files.
-            VacReader = new Mp3FileReader(Directory.GetFiles(SoundFolder + "vacuum_os_12\\", "*.mp3", SearchOption.TopDirectoryOnly).OrderBy(x => x).ToArray()[1]);
+            VacReader = new Mp3FileReader(Directory.GetFiles(SoundFolder + "vacuum_os_12\\", "*.mp3", SearchOption.TopDirectoryOnly).OrderBy(x => x).ToArray()[0]);
             VacuumCh = new WaveChannel32(VacReader);
             VacuumCh.Volume = MasterVolume * 0.5f;
             VacuumOut.Init(VacuumCh);
@@ -812,7 +810,7 @@ namespace AmbianceRunner
         }
 
         /// <summary>
-        /// Checks in priority order, wanted from three stars, then driving, boating, flight and
+        /// Checks in priority order, wanted from one star, then driving, boating, flight and
         /// fight, and only picks an event for which some track exists in any area, else None.
         /// </summary>
         public PlayType GetCurrentEvent()
@@ -820,7 +818,7 @@ namespace AmbianceRunner
             PlayType type = PlayType.None;
 
             // only pick an event if tracks of its type exist in any zone
-            if (WantedLevel >= 3 && DoesTrackOfTypeExist(PlayType.Wanted, AreaType.All))
+            if (WantedLevel > 0 && DoesTrackOfTypeExist(PlayType.Wanted, AreaType.All))
             {
                 type = PlayType.Wanted;
             }
@@ -1482,7 +1480,7 @@ namespace AmbianceRunner
         /// </summary>
         private void AreaList_SelectedValueChanged(object sender, EventArgs e)
         {
-            LoadRandomTrack(this.Event, this.Zone);
+            LoadRandomTrack(this.Event, GetAreaFromCoords());
         }
     }
 }
