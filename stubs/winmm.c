@@ -15,6 +15,7 @@
 #include <time.h>
 
 #define WOM_DONE 0x3BD
+#define MMSYSERR_INVALHANDLE 5
 #define WHDR_DONE 0x1
 #define WHDR_PREPARED 0x2
 #define WHDR_INQUEUE 0x10
@@ -256,6 +257,11 @@ uint32_t waveOutReset(void *hwo)
 uint32_t waveOutClose(void *hwo)
 {
     device *dev = (device *)hwo;
+    if (dev == NULL)
+    {
+        /* A WaveOut that was never opened closes a null handle when it is disposed. */
+        return MMSYSERR_INVALHANDLE;
+    }
     pthread_mutex_lock(&dev->lock);
     dev->closed = 1;
     if (dev->dump != NULL)
