@@ -29,6 +29,7 @@ namespace AmbianceRunner.Tests
         {
             // Program builds its form before any synchronization context exists, so NAudio's
             // devices call back through a function.
+            Application.EnableVisualStyles();
             SynchronizationContext.SetSynchronizationContext(null);
             Form1 form = new Form1();
             form.Disposed += (sender, e) =>
