@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
@@ -22,6 +23,8 @@ namespace AmbianceRunner.Tests
         public const float Step = 0.01f;
 
         public static readonly string TrackFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Ambiance", "AmbianceTracks.xml");
+
+        private static readonly List<Form1.CTrack> SampleTracks = Form1.GetTracks(TrackFile);
 
         public static readonly string[] CityTracks = { "City Streets", "Downtown Chase" };
 
@@ -115,7 +118,7 @@ namespace AmbianceRunner.Tests
 
         public static float[] StageLevels(string displayName, int stage)
         {
-            Form1.CTrack track = Form1.GetTracks(TrackFile).Find(t => t.DisplayName == displayName);
+            Form1.CTrack track = SampleTracks.Find(t => t.DisplayName == displayName);
             float[][] levels = { track.Vol1, track.Vol2, track.Vol3, track.Vol4, track.Vol5, track.Vol6, track.Vol7, track.Vol8 };
             return levels.Select(level => level[stage - 1]).ToArray();
         }
