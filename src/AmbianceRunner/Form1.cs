@@ -913,9 +913,9 @@ namespace AmbianceRunner
             }
             if (Event == PlayType.Flight)
             {
-                // Stage still holds last tick's value here, so any other value means flight just
+                // EventPrevious holds last tick's event here, so any other event means flight just
                 // began and the timer restarts at stage 1.
-                if (Stage != 1 && Stage != 2)
+                if (EventPrevious != PlayType.Flight)
                 {
                     stage = 1;
                     TimeFlightStageChanged = DateTime.Now.Ticks;

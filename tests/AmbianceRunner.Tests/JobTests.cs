@@ -65,6 +65,9 @@ namespace AmbianceRunner.Tests
             using (Form1 form = Running.Start())
             {
                 Running.FastFades(form);
+                Running.Find<CheckBox>(form, "SlowBox").Checked = true;
+                Running.AssertStage(form, "Open Road", 1);
+                Running.SetField(form, "TimeFlightStageChanged", DateTime.Now.AddSeconds(-61).Ticks);
                 Running.Find<CheckBox>(form, "FlightBox").Checked = true;
                 Running.AssertStage(form, "High Altitude", 1);
                 Running.SetField(form, "TimeFlightStageChanged", DateTime.Now.AddSeconds(-61).Ticks);
