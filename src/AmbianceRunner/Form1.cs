@@ -7,6 +7,7 @@ using System.IO;
 using NAudio.Wave;
 using AmbianceRunner.Properties;
 using System.Drawing;
+using System.Globalization;
 
 namespace AmbianceRunner
 {
@@ -112,6 +113,18 @@ namespace AmbianceRunner
                     totalBytesRead += bytesRead;
                 }
                 return totalBytesRead;
+            }
+
+            /// <summary>
+            /// Disposes the wrapped stream too, so the layer's mp3 file is closed on a track change.
+            /// </summary>
+            protected override void Dispose(bool disposing)
+            {
+                if (disposing)
+                {
+                    sourceStream.Dispose();
+                }
+                base.Dispose(disposing);
             }
         }
 
@@ -1066,6 +1079,46 @@ namespace AmbianceRunner
                 }
             }
 
+            // Layers with no file of their own are left silent, in the first layer's format, so
+            // the mixer and the tick still find all eight channels.
+            for (; count <= 8; count++)
+            {
+                LoopStream silence = new LoopStream(new RawSourceWaveStream(new MemoryStream(), Amb1.WaveFormat));
+                switch (count)
+                {
+                    case 2:
+                        Amb2 = silence;
+                        Amb2Ch = new WaveChannel32(Amb2);
+                        break;
+                    case 3:
+                        Amb3 = silence;
+                        Amb3Ch = new WaveChannel32(Amb3);
+                        break;
+                    case 4:
+                        Amb4 = silence;
+                        Amb4Ch = new WaveChannel32(Amb4);
+                        break;
+                    case 5:
+                        Amb5 = silence;
+                        Amb5Ch = new WaveChannel32(Amb5);
+                        break;
+                    case 6:
+                        Amb6 = silence;
+                        Amb6Ch = new WaveChannel32(Amb6);
+                        break;
+                    case 7:
+                        Amb7 = silence;
+                        Amb7Ch = new WaveChannel32(Amb7);
+                        break;
+                    case 8:
+                        Amb8 = silence;
+                        Amb8Ch = new WaveChannel32(Amb8);
+                        break;
+                    default:
+                        break;
+                }
+            }
+
             Amb1Ch.Volume = 0.0f;
             Amb2Ch.Volume = 0.0f;
             Amb3Ch.Volume = 0.0f;
@@ -1074,8 +1127,6 @@ namespace AmbianceRunner
             Amb6Ch.Volume = 0.0f;
             Amb7Ch.Volume = 0.0f;
             Amb8Ch.Volume = 0.0f;
-            // The mixer takes all eight channels, so a track's folder is expected to hold eight
-            // mp3 files.
             muxer = new MixingWaveProvider32(new IWaveProvider[] { Amb1Ch, Amb2Ch, Amb3Ch, Amb4Ch, Amb5Ch, Amb6Ch, Amb7Ch, Amb8Ch });
 
             this.StatusLabel1.Text = "Finished loading audio files. (" + Path.GetFileName(Path.GetDirectoryName(AllTracks.ElementAt(track).Folder)).ToString() + ")";
@@ -1143,7 +1194,8 @@ namespace AmbianceRunner
 
         /// <summary>
         /// Steps to the track after the current one within the filtered list, wrapping to the
-        /// first. With three matches and the current at index 2, the next is index 0.
+        /// first. With three matches and the current at index 2, the next is index 0; a current
+        /// track outside the list (not found, -1) gives index 0 too.
         /// </summary>
         public void LoadNextTrack(PlayType type, AreaType area)
         {
@@ -1154,7 +1206,7 @@ namespace AmbianceRunner
                 if (items == null) { return; }
                 if (items.Count() < 1) { return; }
 
-                track = (Array.IndexOf(items, items.First(item => item == AllTracks[CurrentTrack])) + 1);
+                track = (Array.IndexOf(items, AllTracks[CurrentTrack]) + 1);
                 if (track > items.Count() - 1)
                 {
                     track = 0;
@@ -1167,7 +1219,7 @@ namespace AmbianceRunner
                 if (items == null) { return; }
                 if (items.Count() < 1) { return; }
 
-                track = (Array.IndexOf(items, items.First(item => item == AllTracks[CurrentTrack])) + 1);
+                track = (Array.IndexOf(items, AllTracks[CurrentTrack]) + 1);
                 if (track > items.Count() - 1)
                 {
                     track = 0;
@@ -1181,7 +1233,8 @@ namespace AmbianceRunner
 
         /// <summary>
         /// Steps to the track before the current one within the filtered list, wrapping to the
-        /// last. With three matches and the current at index 0, the previous is index 2.
+        /// last. With three matches and the current at index 0, the previous is index 2; a current
+        /// track outside the list (not found, -1) gives the last too.
         /// </summary>
         public void LoadPrevTrack(PlayType type, AreaType area)
         {
@@ -1192,7 +1245,7 @@ namespace AmbianceRunner
                 if (items == null) { return; }
                 if (items.Count() < 1) { return; }
 
-                track = (Array.IndexOf(items, items.First(item => item == AllTracks[CurrentTrack])) - 1);
+                track = (Array.IndexOf(items, AllTracks[CurrentTrack]) - 1);
                 if (track < 0)
                 {
                     track = items.Count() - 1;
@@ -1205,7 +1258,7 @@ namespace AmbianceRunner
                 if (items == null) { return; }
                 if (items.Count() < 1) { return; }
 
-                track = (Array.IndexOf(items, items.First(item => item == AllTracks[CurrentTrack])) - 1);
+                track = (Array.IndexOf(items, AllTracks[CurrentTrack]) - 1);
                 if (track < 0)
                 {
                     track = items.Count() - 1;
@@ -1273,14 +1326,14 @@ namespace AmbianceRunner
                                 // Level must be 1 to 6 to fit the six-slot arrays; stages absent
                                 // from the file stay at volume 0.
                                 stageLevel = Convert.ToInt32(subNode2.Attributes["level"].Value);
-                                tempVol1[stageLevel - 1] = Convert.ToSingle(subNode2.Attributes["vol1"].Value);
-                                tempVol2[stageLevel - 1] = Convert.ToSingle(subNode2.Attributes["vol2"].Value);
-                                tempVol3[stageLevel - 1] = Convert.ToSingle(subNode2.Attributes["vol3"].Value);
-                                tempVol4[stageLevel - 1] = Convert.ToSingle(subNode2.Attributes["vol4"].Value);
-                                tempVol5[stageLevel - 1] = Convert.ToSingle(subNode2.Attributes["vol5"].Value);
-                                tempVol6[stageLevel - 1] = Convert.ToSingle(subNode2.Attributes["vol6"].Value);
-                                tempVol7[stageLevel - 1] = Convert.ToSingle(subNode2.Attributes["vol7"].Value);
-                                tempVol8[stageLevel - 1] = Convert.ToSingle(subNode2.Attributes["vol8"].Value);
+                                tempVol1[stageLevel - 1] = Convert.ToSingle(subNode2.Attributes["vol1"].Value, CultureInfo.InvariantCulture);
+                                tempVol2[stageLevel - 1] = Convert.ToSingle(subNode2.Attributes["vol2"].Value, CultureInfo.InvariantCulture);
+                                tempVol3[stageLevel - 1] = Convert.ToSingle(subNode2.Attributes["vol3"].Value, CultureInfo.InvariantCulture);
+                                tempVol4[stageLevel - 1] = Convert.ToSingle(subNode2.Attributes["vol4"].Value, CultureInfo.InvariantCulture);
+                                tempVol5[stageLevel - 1] = Convert.ToSingle(subNode2.Attributes["vol5"].Value, CultureInfo.InvariantCulture);
+                                tempVol6[stageLevel - 1] = Convert.ToSingle(subNode2.Attributes["vol6"].Value, CultureInfo.InvariantCulture);
+                                tempVol7[stageLevel - 1] = Convert.ToSingle(subNode2.Attributes["vol7"].Value, CultureInfo.InvariantCulture);
+                                tempVol8[stageLevel - 1] = Convert.ToSingle(subNode2.Attributes["vol8"].Value, CultureInfo.InvariantCulture);
                             }
                         }
                     }
@@ -1317,19 +1370,23 @@ namespace AmbianceRunner
         {
         }
 
+        /// <summary>
+        /// The track buttons choose among the tracks the tick would load, so no event and a fight
+        /// both take Wanted tracks.
+        /// </summary>
         private void RandomizeButton_Click(object sender, EventArgs e)
         {
-            LoadRandomTrack(this.Event, this.Zone);
+            LoadRandomTrack((this.Event != PlayType.None && this.Event != PlayType.Fight) ? this.Event : PlayType.Wanted, this.Zone);
         }
 
         private void PreviousButton_Click(object sender, EventArgs e)
         {
-            LoadPrevTrack(this.Event, this.Zone);
+            LoadPrevTrack((this.Event != PlayType.None && this.Event != PlayType.Fight) ? this.Event : PlayType.Wanted, this.Zone);
         }
 
         private void NextButton_Click(object sender, EventArgs e)
         {
-            LoadNextTrack(this.Event, this.Zone);
+            LoadNextTrack((this.Event != PlayType.None && this.Event != PlayType.Fight) ? this.Event : PlayType.Wanted, this.Zone);
         }
 
         private void WantedStar6_Click(object sender, EventArgs e)
@@ -1476,11 +1533,11 @@ namespace AmbianceRunner
         }
 
         /// <summary>
-        /// Loads a new track as soon as the area changes.
+        /// Loads a new track as soon as the area changes, of the type the tick would load.
         /// </summary>
         private void AreaList_SelectedValueChanged(object sender, EventArgs e)
         {
-            LoadRandomTrack(this.Event, GetAreaFromCoords());
+            LoadRandomTrack((this.Event != PlayType.None && this.Event != PlayType.Fight) ? this.Event : PlayType.Wanted, GetAreaFromCoords());
         }
     }
 }

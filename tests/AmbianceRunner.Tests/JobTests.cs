@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using NAudio.Wave;
 using Xunit;
@@ -18,6 +19,32 @@ namespace AmbianceRunner.Tests
             {
                 Assert.Contains(Running.Title(form), Running.CityTracks);
                 Assert.StartsWith("Finished loading audio files.", Running.Status(form));
+            }
+
+            // A track folder with fewer than eight files plays them with the other layers silent.
+            string original = File.ReadAllText(Running.TrackFile);
+            string samples = Path.GetDirectoryName(Running.TrackFile);
+            string folder = Directory.CreateDirectory(Path.Combine(samples, "five_layers")).FullName;
+            try
+            {
+                foreach (string file in Directory.GetFiles(Path.Combine(samples, "city_streets")).OrderBy(file => file).Take(5))
+                {
+                    File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
+                }
+                File.WriteAllText(Running.TrackFile, original.Replace(">city_streets<", ">five_layers<").Replace(">downtown_chase<", ">five_layers<"));
+                using (Form1 form = Running.Start())
+                {
+                    Running.FastFades(form);
+                    Running.Wanted(form, 1);
+                    Running.AssertStage(form, null, 1);
+                    Assert.Equal(0, Running.Field<Form1.LoopStream>(form, "Amb6").Length);
+                    Assert.Equal(PlaybackState.Playing, Running.Field<WaveOut>(form, "AmbOut").PlaybackState);
+                }
+            }
+            finally
+            {
+                File.WriteAllText(Running.TrackFile, original);
+                Directory.Delete(folder, true);
             }
         }
 
@@ -128,6 +155,12 @@ namespace AmbianceRunner.Tests
         {
             using (Form1 form = Running.Start())
             {
+                // With no event the buttons take Wanted tracks, as the tick does.
+                WaveChannel32 layer = Running.Field<WaveChannel32>(form, "Amb1Ch");
+                Running.Find<Button>(form, "RandomizeButton").PerformClick();
+                Assert.NotSame(layer, Running.Field<WaveChannel32>(form, "Amb1Ch"));
+                Assert.Contains(Running.Title(form), Running.CityTracks);
+
                 Running.Wanted(form, 1);
                 string first = Running.Title(form);
                 string other = first == Running.CityTracks[0] ? Running.CityTracks[1] : Running.CityTracks[0];
@@ -148,6 +181,22 @@ namespace AmbianceRunner.Tests
                     Running.Find<Button>(form, "RandomizeButton").PerformClick();
                     Assert.Contains(Running.Title(form), Running.CityTracks);
                 }
+
+                // A track still fading out after the event changed is outside the event's tracks.
+                Assert.True(Running.PumpUntil(() => Running.Layers(form).Max() > 0.02f));
+                Running.Find<TrackBar>(form, "WantedBar").Value = 0;
+                Running.Find<CheckBox>(form, "SlowBox").Checked = true;
+                Assert.True(Running.PumpUntil(() => Running.Field<Form1.PlayType>(form, "Event") == Form1.PlayType.Driving));
+                Assert.Contains(Running.Title(form), Running.CityTracks);
+                next.PerformClick();
+                Assert.Equal("Open Road", Running.Title(form));
+
+                Assert.True(Running.PumpUntil(() => Running.Layers(form).Max() > 0.02f));
+                Running.Find<CheckBox>(form, "SlowBox").Checked = false;
+                Running.Wanted(form, 1);
+                Assert.Equal("Open Road", Running.Title(form));
+                previous.PerformClick();
+                Assert.Contains(Running.Title(form), Running.CityTracks);
             }
         }
 
@@ -156,6 +205,10 @@ namespace AmbianceRunner.Tests
         {
             using (Form1 form = Running.Start())
             {
+                Running.Find<ComboBox>(form, "AreaList").SelectedItem = "Airport";
+                Assert.Equal("Runway Lights", Running.Title(form));
+                Running.Find<ComboBox>(form, "AreaList").SelectedItem = "City";
+
                 Running.Wanted(form, 1);
                 Running.Find<ComboBox>(form, "AreaList").SelectedItem = "Airport";
                 Assert.Equal("Runway Lights", Running.Title(form));

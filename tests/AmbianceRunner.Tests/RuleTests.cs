@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using NAudio.Wave;
 using Xunit;
 
@@ -43,6 +45,19 @@ namespace AmbianceRunner.Tests
             Assert.Equal(new[] { 0.25f, 0, 0, 0, 0, 0 }, tracks[0].Vol1);
             Assert.Equal(new[] { 0.5f, 0, 0, 0, 0, 0 }, tracks[0].Vol8);
             Assert.Equal(new[] { 0, 0, 0.75f, 0, 0, 0 }, tracks[1].Vol1);
+
+            // Levels are written with a point whatever the system's decimal separator.
+            string track = Track("comma", "City", 1, 0.25f);
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(0.25f, ReadTracks(track)[0].Vol1[0]);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]
