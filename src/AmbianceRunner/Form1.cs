@@ -1371,22 +1371,27 @@ namespace AmbianceRunner
         }
 
         /// <summary>
-        /// The track buttons choose among the tracks the tick would load, so no event and a fight
-        /// both take Wanted tracks.
+        /// The type of track the tick loads for the current event: no event and a fight both take
+        /// Wanted tracks. The track buttons and the area list choose among the same tracks.
         /// </summary>
+        private PlayType GetTrackType()
+        {
+            return (this.Event != PlayType.None && this.Event != PlayType.Fight) ? this.Event : PlayType.Wanted;
+        }
+
         private void RandomizeButton_Click(object sender, EventArgs e)
         {
-            LoadRandomTrack((this.Event != PlayType.None && this.Event != PlayType.Fight) ? this.Event : PlayType.Wanted, this.Zone);
+            LoadRandomTrack(GetTrackType(), this.Zone);
         }
 
         private void PreviousButton_Click(object sender, EventArgs e)
         {
-            LoadPrevTrack((this.Event != PlayType.None && this.Event != PlayType.Fight) ? this.Event : PlayType.Wanted, this.Zone);
+            LoadPrevTrack(GetTrackType(), this.Zone);
         }
 
         private void NextButton_Click(object sender, EventArgs e)
         {
-            LoadNextTrack((this.Event != PlayType.None && this.Event != PlayType.Fight) ? this.Event : PlayType.Wanted, this.Zone);
+            LoadNextTrack(GetTrackType(), this.Zone);
         }
 
         private void WantedStar6_Click(object sender, EventArgs e)
@@ -1537,7 +1542,7 @@ namespace AmbianceRunner
         /// </summary>
         private void AreaList_SelectedValueChanged(object sender, EventArgs e)
         {
-            LoadRandomTrack((this.Event != PlayType.None && this.Event != PlayType.Fight) ? this.Event : PlayType.Wanted, GetAreaFromCoords());
+            LoadRandomTrack(GetTrackType(), GetAreaFromCoords());
         }
     }
 }
