@@ -238,8 +238,7 @@ namespace AmbianceRunner
             myTimer.Start();
 
             // Hook up an event handler to tell us when the app domain is unloading
-            AppDomain currentDomain = AppDomain.CurrentDomain;
-            currentDomain.DomainUnload += new EventHandler(Ambiance_Cleanup);
+            AppDomain.CurrentDomain.DomainUnload += new EventHandler(Ambiance_Cleanup);
         }
 
         /// <summary>
@@ -269,7 +268,7 @@ namespace AmbianceRunner
             this.Stage = GetCurrentStage();
 
             // VolumeBar runs 0 to 100, giving a master volume of 0.0 to 1.0.
-            this.MasterVolume = (float)VolumeBar.Value * 0.01f;
+            this.MasterVolume = VolumeBar.Value * 0.01f;
             // The vacuum sound always sits at half the master volume.
             VacuumCh.Volume = this.MasterVolume * 0.5f;
 
@@ -1007,12 +1006,11 @@ namespace AmbianceRunner
             this.DisposeTracks();
 
             this.StatusLabel1.Text = "Searching for audio files...";
-            List<string> AllFiles = new List<string>();
-            AllFiles = Directory.GetFiles(AllTracks.ElementAt(track).Folder, "*.mp3", SearchOption.TopDirectoryOnly).OrderBy(x => x).ToList();
+            List<string> AllFiles = Directory.GetFiles(AllTracks.ElementAt(track).Folder, "*.mp3", SearchOption.TopDirectoryOnly).OrderBy(x => x).ToList();
 
             int count = 1;
 
-            this.StatusLabel1.Text = "Loading " + Path.GetFileName(Path.GetDirectoryName(AllTracks.ElementAt(track).Folder)).ToString() + "...";
+            this.StatusLabel1.Text = "Loading " + Path.GetFileName(Path.GetDirectoryName(AllTracks.ElementAt(track).Folder)) + "...";
 
             foreach (String file in AllFiles)
             {
@@ -1020,50 +1018,42 @@ namespace AmbianceRunner
                 {
                     case 1:
                         this.StatusLabel1.Text = "Loading Amb1 (" + file + ")...";
-                        Mp3FileReader amb1 = new Mp3FileReader(file);
-                        Amb1 = new LoopStream(amb1);
+                        Amb1 = new LoopStream(new Mp3FileReader(file));
                         Amb1Ch = new WaveChannel32(Amb1);
                         break;
                     case 2:
                         this.StatusLabel1.Text = "Loading Amb2 (" + file + ")...";
-                        Mp3FileReader amb2 = new Mp3FileReader(file);
-                        Amb2 = new LoopStream(amb2);
+                        Amb2 = new LoopStream(new Mp3FileReader(file));
                         Amb2Ch = new WaveChannel32(Amb2);
                         break;
                     case 3:
                         this.StatusLabel1.Text = "Loading Amb3 (" + file + ")...";
-                        Mp3FileReader amb3 = new Mp3FileReader(file);
-                        Amb3 = new LoopStream(amb3);
+                        Amb3 = new LoopStream(new Mp3FileReader(file));
                         Amb3Ch = new WaveChannel32(Amb3);
                         break;
                     case 4:
                         this.StatusLabel1.Text = "Loading Amb4 (" + file + ")...";
-                        Mp3FileReader amb4 = new Mp3FileReader(file);
-                        Amb4 = new LoopStream(amb4);
+                        Amb4 = new LoopStream(new Mp3FileReader(file));
                         Amb4Ch = new WaveChannel32(Amb4);
                         break;
                     case 5:
                         this.StatusLabel1.Text = "Loading Amb5 (" + file + ")...";
-                        Mp3FileReader amb5 = new Mp3FileReader(file);
-                        Amb5 = new LoopStream(amb5);
+                        Amb5 = new LoopStream(new Mp3FileReader(file));
                         Amb5Ch = new WaveChannel32(Amb5);
                         break;
                     case 6:
                         this.StatusLabel1.Text = "Loading Amb6 (" + file + ")...";
-                        Mp3FileReader amb6 = new Mp3FileReader(file);
-                        Amb6 = new LoopStream(amb6);
+                        Amb6 = new LoopStream(new Mp3FileReader(file));
                         Amb6Ch = new WaveChannel32(Amb6);
                         break;
                     case 7:
                         this.StatusLabel1.Text = "Loading Amb7 (" + file + ")...";
-                        Mp3FileReader amb7 = new Mp3FileReader(file);
-                        Amb7 = new LoopStream(amb7);
+                        Amb7 = new LoopStream(new Mp3FileReader(file));
                         Amb7Ch = new WaveChannel32(Amb7);
                         break;
                     case 8:
                         this.StatusLabel1.Text = "Loading Amb8 (" + file + ")...";
-                        Mp3FileReader amb8 = new Mp3FileReader(file);
-                        Amb8 = new LoopStream(amb8);
+                        Amb8 = new LoopStream(new Mp3FileReader(file));
                         Amb8Ch = new WaveChannel32(Amb8);
                         break;
                     default:
@@ -1129,7 +1119,7 @@ namespace AmbianceRunner
             Amb8Ch.Volume = 0.0f;
             muxer = new MixingWaveProvider32(new IWaveProvider[] { Amb1Ch, Amb2Ch, Amb3Ch, Amb4Ch, Amb5Ch, Amb6Ch, Amb7Ch, Amb8Ch });
 
-            this.StatusLabel1.Text = "Finished loading audio files. (" + Path.GetFileName(Path.GetDirectoryName(AllTracks.ElementAt(track).Folder)).ToString() + ")";
+            this.StatusLabel1.Text = "Finished loading audio files. (" + Path.GetFileName(Path.GetDirectoryName(AllTracks.ElementAt(track).Folder)) + ")";
             this.TrackTitleLabel.Text = AllTracks.ElementAt(track).DisplayName;
 
             // CurrentTrack is set before playback starts because the tick handler reads the loaded
