@@ -487,7 +487,7 @@ namespace AmbianceRunner
             this.DecayUpDown.Size = new System.Drawing.Size(55, 20);
             this.DecayUpDown.TabIndex = 34;
             this.toolTip1.SetToolTip(this.DecayUpDown, "Attack");
-            this.DecayUpDown.ValueChanged += new System.EventHandler(this.DecayUpDown1_ValueChanged);
+            this.DecayUpDown.ValueChanged += new System.EventHandler(this.DecayUpDown_ValueChanged);
             // 
             // groupBox1
             // 

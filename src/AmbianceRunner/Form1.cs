@@ -1522,7 +1522,7 @@ namespace AmbianceRunner
             this.TrackAttack = (float)this.AttackUpDown.Value;
         }
 
-        private void DecayUpDown1_ValueChanged(object sender, EventArgs e)
+        private void DecayUpDown_ValueChanged(object sender, EventArgs e)
         {
             this.TrackDecay = (float)this.DecayUpDown.Value;
         }
