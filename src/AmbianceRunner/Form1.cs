@@ -147,7 +147,7 @@ namespace AmbianceRunner
         private WaveChannel32 Amb6Ch;
         private WaveChannel32 Amb7Ch;
         private WaveChannel32 Amb8Ch;
-        private MixingWaveProvider32 muxer;
+        private MixingWaveProvider32 mixer;
 
         private WaveOut VacuumOut = new WaveOut();
         private WaveChannel32 VacuumCh;
@@ -600,7 +600,7 @@ namespace AmbianceRunner
         /// </summary>
         public void StartTracks()
         {
-            AmbOut.Init(muxer);
+            AmbOut.Init(mixer);
             Amb1Ch.Volume = 0.0f;
             Amb2Ch.Volume = 0.0f;
             Amb3Ch.Volume = 0.0f;
@@ -1117,7 +1117,7 @@ namespace AmbianceRunner
             Amb6Ch.Volume = 0.0f;
             Amb7Ch.Volume = 0.0f;
             Amb8Ch.Volume = 0.0f;
-            muxer = new MixingWaveProvider32(new IWaveProvider[] { Amb1Ch, Amb2Ch, Amb3Ch, Amb4Ch, Amb5Ch, Amb6Ch, Amb7Ch, Amb8Ch });
+            mixer = new MixingWaveProvider32(new IWaveProvider[] { Amb1Ch, Amb2Ch, Amb3Ch, Amb4Ch, Amb5Ch, Amb6Ch, Amb7Ch, Amb8Ch });
 
             this.StatusLabel1.Text = "Finished loading audio files. (" + Path.GetFileName(Path.GetDirectoryName(AllTracks.ElementAt(track).Folder)) + ")";
             this.TrackTitleLabel.Text = AllTracks.ElementAt(track).DisplayName;
